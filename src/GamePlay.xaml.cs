@@ -104,7 +104,7 @@ namespace ShootNumbers
                 {
                     // Easy shows the product on the ball and the expression as the target; hard
                     // does the reverse.
-                    if (Globals.difficalty == Difficalty.easy)
+                    if (Globals.difficalty == Globals.Difficalties.easy)
                     {
                         strText = string.Format("{0}", (i + 1) * Globals.gamelevel);
                         numbers.Add(new GameNumbers(string.Format("{0}*{1}", Globals.gamelevel, i + 1), (i + 1) * Globals.gamelevel));
@@ -121,7 +121,7 @@ namespace ShootNumbers
                 else
                 {
 
-                    if (Globals.difficalty == Difficalty.easy)
+                    if (Globals.difficalty == Globals.Difficalties.easy)
                     {
                         bc.Text = gamenumbers[i].nNumber.ToString();
                         bc.Result = gamenumbers[i].nNumber;
@@ -143,7 +143,7 @@ namespace ShootNumbers
 
             // Sorted so that CurrentNumber walks the targets in the required order.
             numbers.Sort();
-            if (Globals.difficalty == Difficalty.easy)
+            if (Globals.difficalty == Globals.Difficalties.easy)
                 gamenumbertab.Text = numbers[CurrentNumber].cNumber;
             else
                 gamenumbertab.Text = numbers[CurrentNumber].nNumber.ToString();
@@ -201,7 +201,7 @@ namespace ShootNumbers
 
                     CurrentNumber++;
                     txtScore.Text = string.Format("{0}/10", CurrentNumber + 1);
-                    if (Globals.difficalty == Difficalty.easy)
+                    if (Globals.difficalty == Globals.Difficalties.easy)
                         gamenumbertab.Text = numbers[CurrentNumber].cNumber;
                     else
                         gamenumbertab.Text = numbers[CurrentNumber].nNumber.ToString();
