@@ -51,17 +51,9 @@ namespace Silverlight
                 Application.Run(box.Toggle);
         }
 
-        public static void Enter(string name)
-        {
-            FrameworkElement target = Target(name);
-            Application.Run(() => target.Raise("MouseEnter", new MouseEventArgs(new Point())));
-        }
+        public static void Enter(string name) => Over(name, "MouseEnter");
 
-        public static void Leave(string name)
-        {
-            FrameworkElement target = Target(name);
-            Application.Run(() => target.Raise("MouseLeave", new MouseEventArgs(new Point())));
-        }
+        public static void Leave(string name) => Over(name, "MouseLeave");
 
         public static void Move(string name, double x, double y) => Bubble(Target(name), "MouseMove", new MouseEventArgs(new Point(x, y)));
 
@@ -116,6 +108,13 @@ namespace Silverlight
         }
 
         private static FrameworkElement Target(string name) => Find(name) ?? throw new ArgumentException("no visible element named " + name);
+
+        /// <summary>Raises the event on that element alone.</summary>
+        private static void Over(string name, string evt)
+        {
+            FrameworkElement target = Target(name);
+            Application.Run(() => target.Raise(evt, new MouseEventArgs(new Point())));
+        }
 
         /// <summary>Raises the event on the element, then on each of its parents.</summary>
         private static void Bubble(UIElement target, string name, MouseEventArgs e)
