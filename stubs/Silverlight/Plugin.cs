@@ -61,8 +61,8 @@ namespace Silverlight
         public static string Screen()
         {
             var screen = new StringBuilder();
-            foreach (var (element, depth) in Visible(Application.Current.RootVisual, 0))
-                if (Line(element) is string line)
+            foreach (var (_, line, depth) in Visible(Application.Current.RootVisual, 0))
+                if (line != null)
                     screen.Append(' ', 2 * depth).AppendLine(line);
             return screen.ToString();
         }
@@ -93,14 +93,15 @@ namespace Silverlight
 
         private static string Position(double x, double y) => string.Format(CultureInfo.InvariantCulture, " at ({0:0.#}, {1:0.#})", x, y);
 
-        /// <summary>The visible tree in order, each element with the number of its ancestors that
-        /// have a line on the screen.</summary>
-        private static IEnumerable<(UIElement Element, int Depth)> Visible(UIElement element, int depth)
+        /// <summary>The visible tree in order, each element with its screen line and the number of
+        /// its ancestors that have one.</summary>
+        private static IEnumerable<(UIElement Element, string Line, int Depth)> Visible(UIElement element, int depth)
         {
             if (element == null || element.Visibility != Visibility.Visible)
                 yield break;
-            yield return (element, depth);
-            if (Line(element) != null)
+            string line = Line(element);
+            yield return (element, line, depth);
+            if (line != null)
                 depth++;
             foreach (UIElement child in element.VisualChildren)
                 foreach (var found in Visible(child, depth))
