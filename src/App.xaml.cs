@@ -61,7 +61,9 @@ public partial class App : Application
         if (Globals.isSound)
         {
             page.bde_mp3.Play();
-            // The MediaEnded handler restarts the track, which loops the background music.
+            // The MediaEnded handler restarts the track, which loops the background music. It is
+            // removed first, so playing again does not attach it twice.
+            page.bde_mp3.MediaEnded -= bde_mp3_MediaEnded;
             page.bde_mp3.MediaEnded += bde_mp3_MediaEnded;
         }
     }

@@ -43,7 +43,7 @@ namespace ShootNumbers
                 gb.StartPoint = new System.Windows.Point(0.852, 0.825);
                 gb.EndPoint = new System.Windows.Point(0.148, 0.175);
                 System.Windows.Media.GradientStop gs1 = new System.Windows.Media.GradientStop(); gs1.Offset = 1.0;
-                System.Windows.Media.GradientStop gs2 = new System.Windows.Media.GradientStop(); gs1.Offset = 2.0;
+                System.Windows.Media.GradientStop gs2 = new System.Windows.Media.GradientStop(); gs2.Offset = 0.0;
                 _ballcolor = value;
                 // Each colour maps to a darker and a lighter stop of the same hue.
                 switch (value)

@@ -113,6 +113,12 @@ namespace ShootNumbers.Tests
             Assert.NotNull(Plugin.Find("imgSound"));
             Plugin.Wait(1500);
             Assert.Equal(MediaElementState.Playing, Page.bde_mp3.CurrentState);
+
+            // Switched off and on again, the music still loops through one handler.
+            Click("imgSound");
+            Click("imgSoundOff");
+            var ended = (Delegate)typeof(MediaElement).GetField("MediaEnded", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Page.bde_mp3);
+            Assert.Single(ended.GetInvocationList());
         }
 
         [Fact]
@@ -133,6 +139,7 @@ namespace ShootNumbers.Tests
             Plugin.Frame();
             Assert.Equal(Globals.Difficalties.hard, Globals.difficalty);
             Assert.All(Balls, b => Assert.Equal(Colors.Blue, b.BallColor));
+            Assert.Equal(new[] { 1.0, 0.0 }, ((LinearGradientBrush)Balls[0].ellipse1.Fill).GradientStops.Select(s => s.Offset));
 
             Click("imgPause");
             Click("btnCancel");
