@@ -35,8 +35,7 @@ public partial class App : Application
     /// </summary>
     public static void Navigate(UserControl newPage)
     {
-        App current = (App)Application.Current;
-        MainPage page = (MainPage)current.RootVisual;
+        MainPage page = (MainPage)Application.Current.RootVisual;
 
         page.rootgrid.Children.Clear();
         page.rootgrid.Children.Add(newPage);
@@ -45,8 +44,7 @@ public partial class App : Application
 
     public static void PlayPop()
     {
-        App current = (App)Application.Current;
-        MainPage page = (MainPage)current.RootVisual;
+        MainPage page = (MainPage)Application.Current.RootVisual;
         if (Globals.isSound)
         {
             // Stopping first makes a pop that is still playing restart from the beginning.
@@ -56,8 +54,7 @@ public partial class App : Application
     }
     public static void PlayBackground()
     {
-        App current = (App)Application.Current;
-        MainPage page = (MainPage)current.RootVisual;
+        MainPage page = (MainPage)Application.Current.RootVisual;
         if (Globals.isSound)
         {
             page.bde_mp3.Play();
@@ -69,8 +66,7 @@ public partial class App : Application
     }
     public static void PlayGameOver()
     {
-        App current = (App)Application.Current;
-        MainPage page = (MainPage)current.RootVisual;
+        MainPage page = (MainPage)Application.Current.RootVisual;
         if (Globals.isSound)
         {
             page.Mirror_Breaking_SoundBible_com_mp3.Stop();
@@ -79,8 +75,7 @@ public partial class App : Application
     }
     public static void PlayGameWin()
     {
-        App current = (App)Application.Current;
-        MainPage page = (MainPage)current.RootVisual;
+        MainPage page = (MainPage)Application.Current.RootVisual;
         if (Globals.isSound)
         {
             page.Ta_Da_SoundBible_com_mp3.Stop();
@@ -89,8 +84,7 @@ public partial class App : Application
     }
     public static void StopBackground()
     {
-        App current = (App)Application.Current;
-        MainPage page = (MainPage)current.RootVisual;
+        MainPage page = (MainPage)Application.Current.RootVisual;
         // Stops regardless of isSound, so switching sound off always silences the music.
         page.bde_mp3.Stop();
     }
