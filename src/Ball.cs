@@ -50,8 +50,8 @@ namespace ShootNumbers;
 
             // Each component is uniform in [-3, 3). For example, NextDouble 0.25 gives 2*3*0.25 -
             // 3 = -1.5.
-            _vx = (double)(2.0f * Model.maxSpeed * _rnd.NextDouble() - Model.maxSpeed);
-            _vy = (double)(2.0f * Model.maxSpeed * _rnd.NextDouble() - Model.maxSpeed);
+            _vx = 2.0f * Model.maxSpeed * _rnd.NextDouble() - Model.maxSpeed;
+            _vy = 2.0f * Model.maxSpeed * _rnd.NextDouble() - Model.maxSpeed;
             // now set radii etc
             init();
 
