@@ -31,7 +31,7 @@ namespace ShootNumbers
 
         private DateTime StartTime = DateTime.Now;
 
-        private SilverlightBall[] _xbb;
+        private SilverlightBall[] _balls;
 
         private bool _is_running = false;
         private System.Windows.Threading.DispatcherTimer timer;
@@ -87,7 +87,7 @@ namespace ShootNumbers
             gamenumbertab.Visibility = Visibility.Visible;
             numbers = new List<GameNumbers>();
             gridMenu.Children.Clear();
-            _xbb = new SilverlightBall[_N];
+            _balls = new SilverlightBall[_N];
 
             string strText = "";
             for (int i = 0; i < _N; i++)
@@ -138,7 +138,7 @@ namespace ShootNumbers
                 }
 
                 parentCanvas.Children.Add(bc);
-                _xbb[i] = new SilverlightBall(bc);
+                _balls[i] = new SilverlightBall(bc);
             }
 
             // Sorted so that CurrentNumber walks the targets in the required order.
@@ -265,7 +265,7 @@ namespace ShootNumbers
 
             StartTime = DateTime.Now;
 
-            foreach (var i in _xbb) i.move();
+            foreach (var i in _balls) i.move();
 
             // For the first 2 seconds balls move but neither the time limit nor collisions are
             // checked.
@@ -288,13 +288,13 @@ namespace ShootNumbers
             // Each pair is tested once (j starts after i), and hidden balls are skipped.
             for (int i = 0; i < _N; i++)
             {
-                if (_xbb[i].BallVisible)
+                if (_balls[i].BallVisible)
                 {
                     for (int j = i + 1; j < _N; j++)
                     {
-                        if (_xbb[j].BallVisible)
+                        if (_balls[j].BallVisible)
                         {
-                            _xbb[i].doCollide(_xbb[j]);
+                            _balls[i].doCollide(_balls[j]);
                         }
                     }
                 }
