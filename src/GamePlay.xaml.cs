@@ -89,7 +89,6 @@ namespace ShootNumbers
             gridMenu.Children.Clear();
             _balls = new SilverlightBall[_N];
 
-            string strText = "";
             for (int i = 0; i < _N; i++)
             {
                 GlassBall bc = new GlassBall();
@@ -106,16 +105,15 @@ namespace ShootNumbers
                     // does the reverse.
                     if (Globals.difficalty == Globals.Difficalties.easy)
                     {
-                        strText = string.Format("{0}", (i + 1) * Globals.gamelevel);
+                        bc.Text = string.Format("{0}", (i + 1) * Globals.gamelevel);
                         numbers.Add(new GameNumbers(string.Format("{0}*{1}", Globals.gamelevel, i + 1), (i + 1) * Globals.gamelevel));
                     }
                     else
                     {
-                        strText = string.Format("{0}*{1}", Globals.gamelevel, i + 1);
+                        bc.Text = string.Format("{0}*{1}", Globals.gamelevel, i + 1);
                         numbers.Add(new GameNumbers((i + 1) * Globals.gamelevel));
                     }
 
-                    bc.Text = strText;
                     bc.Result = (i + 1) * Globals.gamelevel;
                 }
                 else
@@ -184,14 +182,8 @@ namespace ShootNumbers
             if (!_is_running)
                 return;
             GlassBall b = (GlassBall)sender;
-            bool success = false;
             // Matches on the value, so any ball with an equal product counts when products repeat.
             if (numbers[CurrentNumber].nNumber == b.Result)
-            {
-                success = true;
-            }
-
-            if (success == true)
             {
                 // Ten targets use indices 0..9, so the click on index 9 wins. After the first hit
                 // CurrentNumber is 1 and the score reads "2/10".
