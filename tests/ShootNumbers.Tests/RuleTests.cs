@@ -52,7 +52,7 @@ namespace ShootNumbers.Tests
         [Fact]
         public void StoredTime_ChangesEveryMatchAndAppendsAMissingOne()
         {
-            JobTests.DeleteScores();
+            PlayTests.DeleteScores();
             using (var store = IsolatedStorageFile.GetUserStoreForApplication())
             using (var stream = store.OpenFile("scores.xml", System.IO.FileMode.Create))
                 new XElement("SCORES",

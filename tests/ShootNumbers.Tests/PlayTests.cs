@@ -15,8 +15,8 @@ using Xunit;
 
 namespace ShootNumbers.Tests
 {
-    /// <summary>Each job played as a player plays it: the App started, clicks by name, frames.</summary>
-    public class JobTests
+    /// <summary>Each screen played as a player plays it: the App started, clicks by name, frames.</summary>
+    public class PlayTests
     {
         private static MainPage Page => (MainPage)Application.Current.RootVisual;
         private static UIElement Shown => Page.rootgrid.Children.Single();
